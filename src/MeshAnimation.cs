@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks the model child that holds the Animation.
+/// </summary>
+public class MeshAnimation : MonoBehaviour {
+}
