@@ -52,11 +52,11 @@ namespace UnityEngine
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			Component part = original as Component;
-			GameObject source = part == null ? (GameObject)original : part.gameObject;
+			GameObject source = (object)part == null ? (GameObject)original : part.gameObject;
 			GameObject copy = Host.Copy(source);
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
-			if (part == null)
+			if ((object)part == null)
 				return copy;
 			return copy.components[source.components.IndexOf(part)];
 		}

@@ -1,0 +1,67 @@
+using System;
+using System.Globalization;
+using UnityEngine;
+
+/// <summary>
+/// Plays the game's scenes on the console: opens mode_select and reads commands, one a line, then
+/// prints what the screen shows.
+/// </summary>
+public static class Program
+{
+	public static void Main()
+	{
+		Scenes.Register();
+		Host.Load("mode_select");
+		Console.WriteLine(Play.Screen());
+		string line;
+		while ((line = Console.ReadLine()) != null)
+		{
+			string[] words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0)
+				continue;
+			string arg = words.Length > 1 ? words[1].Trim() : "";
+			try
+			{
+				switch (words[0])
+				{
+					case "quit":
+						return;
+					case "tap":
+						if (!Play.Tap(arg))
+							Console.WriteLine("no button " + arg);
+						break;
+					case "press":
+						string[] xy = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+						Play.Press(Number(xy[0]), Number(xy[1]));
+						break;
+					case "release":
+						Play.Release();
+						break;
+					case "tilt":
+						Input.horizontalAxis = Number(arg);
+						break;
+					case "run":
+						Host.RunFrames(int.Parse(arg));
+						break;
+					case "load":
+						Host.Load(arg);
+						break;
+					default:
+						Console.WriteLine("unknown command: " + words[0]);
+						continue;
+				}
+			}
+			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
+			{
+				Console.WriteLine("usage: tap NAME | press X Y | release | tilt V | run N | load SCENE | quit");
+				continue;
+			}
+			Console.WriteLine(Play.Screen());
+		}
+	}
+
+	static float Number(string text)
+	{
+		return float.Parse(text, CultureInfo.InvariantCulture);
+	}
+}
