@@ -179,7 +179,7 @@ public static class Scenes
 		GameController game = Add<GameController>("gameController");
 		game.cave1BackgroundPrefab = Host.Prefab(new GameObject("background"));
 		List<GameObject> floors = new List<GameObject>();
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i < 12; i++)
 		{
 			Collider floor = Box(Host.Prefab(new GameObject("floor " + i)), "staticPlatform", new Vector3(3, 0.3f, 1));
 			floor.center = new Vector3(i % 5 * 1.5f - 3, 0, 0);
