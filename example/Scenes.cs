@@ -241,12 +241,12 @@ public static class Scenes
 		GameObject cameraObject = Make("camera", new Vector3(0, 1, -10));
 		cameraObject.tag = "MainCamera";
 		cameraObject.AddComponent<Camera>();
-		Box(Make("ground", new Vector3(-1, -0.5f, 0)), "ground", new Vector3(10, 1, 1));
+		Box(Make("ground", new Vector3(0, -0.5f, 0)), "ground", new Vector3(12, 1, 1));
 		Box(Make("wall", new Vector3(-6.5f, 3, 0)), "wallCollider", new Vector3(1, 12, 1));
-		Box(Make("climbable", new Vector3(3.5f, 2, 0)), "climbable", new Vector3(1, 4, 1), true);
-		Box(Make("enemy", new Vector3(-1.5f, 0.5f, 0)), "enemy", new Vector3(0.8f, 1, 1)).gameObject.AddComponent<EnemyAI1>();
-		Box(Make("ice obstacle", new Vector3(1.5f, 0.5f, 0)), "destroObstacle", new Vector3(0.8f, 1, 1)).gameObject.AddComponent<DestroObstacle>();
-		Box(Make("chest", new Vector3(-4, 0.5f, 0)), "chestObject", new Vector3(0.8f, 1, 1)).gameObject.AddComponent<ChestObject>();
+		Box(Make("climbable", new Vector3(4, 2, 0)), "climbable", new Vector3(1, 4, 1), true);
+		Box(Make("enemy", new Vector3(-2, 0.5f, 0)), "enemy", new Vector3(0.8f, 1, 1)).gameObject.AddComponent<EnemyAI1>();
+		Box(Make("ice obstacle", new Vector3(2, 0.5f, 0)), "destroObstacle", new Vector3(0.8f, 1, 1)).gameObject.AddComponent<DestroObstacle>();
+		Box(Make("chest", new Vector3(-4.5f, 0.5f, 0)), "chestObject", new Vector3(0.8f, 1, 1)).gameObject.AddComponent<ChestObject>();
 
 		GameObject hero = Make("hero", new Vector3(0, 0.52f, 0));
 		Box(hero, "Player", new Vector3(0.8f, 1, 0.8f));

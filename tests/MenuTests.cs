@@ -104,4 +104,23 @@ public class MenuTests : Game
 		Play.Tap("exitButton");
 		Assert.Equal("mode_select", Application.loadedLevelName);
 	}
+
+	[Fact]
+	public void MenuEffectsEaseFollowAndDrag()
+	{
+		Open("mode_select", 10);
+		Transform model = GameObject.Find("model").transform;
+		float early = model.forward.x;
+		Host.RunFrames(200);
+		Assert.True(model.forward.x > early && early > 0);
+		Input.mousePosition = new Vector3(480, 320, 0);
+		Host.Frame();
+		Assert.Equal(new Vector3(0.5f, 0.5f, 10).ToString(), GameObject.Find("backgroundMouse").transform.position.ToString());
+		Open("item_shop");
+		Play.Press(400, 20);
+		Play.Press(100, 20);
+		Host.RunFrames(60);
+		Play.Release();
+		Assert.Equal(-100f / 480 * 2, GameObject.Find("itemSlider").transform.position.x, 3);
+	}
 }

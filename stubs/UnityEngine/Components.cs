@@ -167,7 +167,7 @@ namespace UnityEngine
 		{
 			Vector3 a = min;
 			Vector3 b = max;
-			return p.x > a.x && p.x < b.x && p.y > a.y && p.y < b.y && p.z > a.z && p.z < b.z;
+			return p.x >= a.x && p.x <= b.x && p.y >= a.y && p.y <= b.y && p.z >= a.z && p.z <= b.z;
 		}
 
 		internal bool Overlaps(Collider other)
