@@ -191,7 +191,8 @@ public static class Scenes
 			Pickup(PickupExtreme.pickupTypeEnum.POWER_JUMP, 20).gameObject,
 			Pickup(PickupExtreme.pickupTypeEnum.MAGNET, 20).gameObject,
 			Pickup(PickupExtreme.pickupTypeEnum.ROCKET, 10).gameObject,
-			Pickup(PickupExtreme.pickupTypeEnum.MEGA_HAMMER, 10).gameObject };
+			Pickup(PickupExtreme.pickupTypeEnum.MEGA_HAMMER, 10).gameObject,
+			Pickup(PickupExtreme.pickupTypeEnum.HEALTH, 10).gameObject };
 		Fill(game);
 		Box(Make("start platform", new Vector3(0, 0, 0)), "staticPlatform", new Vector3(3, 0.3f, 1));
 		Box(Make("left wall", new Vector3(-4.8f, 0, 0)), "wallCollider", new Vector3(1, 10000, 1));
