@@ -135,13 +135,6 @@ public static class Scenes
 		Fill(selection);
 	}
 
-	static GameObject Prop(string name, string tag, Vector3 size, bool trigger)
-	{
-		GameObject prop = Host.Prefab(new GameObject(name));
-		Box(prop, tag, size, trigger);
-		return prop;
-	}
-
 	static PickupExtreme Pickup(PickupExtreme.pickupTypeEnum type, int dropChance)
 	{
 		GameObject prop = Make("pickup " + type, Vector3.zero);
@@ -258,7 +251,8 @@ public static class Scenes
 		model.AddComponent<MeshAnimation>();
 		model.AddComponent<Animation>();
 		ControlScript control = hero.AddComponent<ControlScript>();
-		GameObject thrown = Prop("thrown ice", "thrownIce", new Vector3(0.5f, 0.5f, 0.5f), false);
+		GameObject thrown = Host.Prefab(new GameObject("thrown ice"));
+		Box(thrown, "thrownIce", new Vector3(0.5f, 0.5f, 0.5f));
 		thrown.AddComponent<Rigidbody>();
 		control.thrownIceObstaclePrefab = thrown;
 		Fill(control);
