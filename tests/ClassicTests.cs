@@ -196,8 +196,13 @@ public class ClassicTests : Game
 		PlayerStats stats = Stats();
 		stats.Damage(1);
 		Assert.Equal(1, stats.lives);
+		Place(hero, 1.2f, 0.52f, 0);
+		Hold(100, 1);
+		Host.RunFrames(40);
+		Assert.True(hero.iceObstacleHeld.active);
 		hero.PushBack(0);
 		Host.Frame();
+		Assert.False(hero.iceObstacleHeld.active);
 		Assert.True(stats.isImmune);
 		Assert.Equal(-0.3f, hero.motor.inputMoveDirection.x, 3);
 		stats.Damage(1);
