@@ -196,6 +196,7 @@ public static class Scenes
 		water.AddComponent<WaterFollow>().target = cameraObject.transform;
 		Box(Make("wind", new Vector3(-3, 3, 0)), "wind", new Vector3(2, 2, 1), true).gameObject.AddComponent<WindZoneExtreme>().direction = WindZoneExtreme.Directions.Right;
 		Box(Make("enemy", new Vector3(3, 1, 0)), "ExtremeEnemy", new Vector3(0.8f, 0.8f, 1), true).gameObject.AddComponent<EnemyWalking>();
+		Box(Make("flying enemy", new Vector3(0, 3.5f, 0)), "ExtremeEnemy2", new Vector3(0.8f, 0.8f, 1), true).gameObject.AddComponent<EnemyFlying>();
 		Box(Make("block", new Vector3(-2, 6, 0)), "destroBlock", new Vector3(1, 0.5f, 1)).gameObject.AddComponent<DestructableObjectExtreme>();
 		Make("Pointer", Vector3.zero);
 		Climber("");
