@@ -49,6 +49,20 @@ public static class Play
 		return GameObject.FindWithTag("Player");
 	}
 
+	/// <summary>The named active object's place, rotation and scale, and a GUITexture's picture.</summary>
+	public static string Show(string name)
+	{
+		GameObject go = Host.Objects().Find(o => o.name == name);
+		if (go == null)
+			return null;
+		Transform t = go.transform;
+		string line = name + " at " + t.position + ", rotation " + t.eulerAngles + ", scale " + t.localScale;
+		GUITexture gui = go.GetComponent<GUITexture>();
+		if (gui != null)
+			line += ", texture " + (gui.texture == null ? "none" : gui.texture.name);
+		return line;
+	}
+
 	/// <summary>The scene, the enabled texts and buttons, the player's place, and what the engine
 	/// said since the last look, each line once with its count.</summary>
 	public static string Screen()

@@ -12,7 +12,7 @@ public static class Program
 	{
 		Scenes.Register();
 		Host.Load("mode_select");
-		Console.WriteLine(Play.Screen());
+		Print();
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{
@@ -40,6 +40,16 @@ public static class Program
 					case "tilt":
 						Input.horizontalAxis = Number(arg);
 						break;
+					case "accel":
+						Input.acceleration = new Vector3(0, Number(arg), 0);
+						break;
+					case "background":
+						Host.Broadcast("OnApplicationPause");
+						Host.Frame();
+						break;
+					case "show":
+						Console.WriteLine(Play.Show(arg) ?? "no object " + arg);
+						break;
 					case "run":
 						Host.RunFrames(int.Parse(arg));
 						break;
@@ -53,11 +63,20 @@ public static class Program
 			}
 			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
 			{
-				Console.WriteLine("usage: tap NAME | press X Y | release | tilt V | run N | load SCENE | quit");
+				Console.WriteLine("usage: tap NAME | press X Y | release | tilt V | accel Y | background | run N | load SCENE | show NAME | quit");
 				continue;
 			}
-			Console.WriteLine(Play.Screen());
+			Print();
 		}
+	}
+
+	/// <summary>Prints the screen; a scene that has just loaded runs its first frame before it
+	/// is drawn, as in the engine.</summary>
+	static void Print()
+	{
+		if (!Host.sceneStarted)
+			Host.Frame();
+		Console.WriteLine(Play.Screen());
 	}
 
 	static float Number(string text)
