@@ -264,25 +264,26 @@ public class PlayerController : MonoBehaviour {
 			
 			if(hammerTimer > 0){
 				
-				if(!powerHammer.active){
+				if(powerHammer != null && !powerHammer.active){
 					powerHammer.SetActiveRecursively(true);
 				}
-				if(woodHammer.active){
+				if(woodHammer != null && woodHammer.active){
 					woodHammer.SetActiveRecursively(false);
 				}
 				
 			}
 			else{
-				if(powerHammer.active){
+				if(powerHammer != null && powerHammer.active){
 					powerHammer.SetActiveRecursively(false);
 				}
-				if(!woodHammer.active){
+				if(woodHammer != null && !woodHammer.active){
 					woodHammer.SetActiveRecursively(true);
 				}
 			}
 			
 			bool moveDirRight = true;
 			bool moveDirLeft = true;
+			bool touchingWall = false;
 			
 			// Upward velocity is set only on the first bounce step: 5 + extraSpeed/35, so 140
 			// gives 9. The bounce ends after 16 steps. hasBounced blocks another wall jump until a
@@ -361,6 +362,7 @@ public class PlayerController : MonoBehaviour {
 				if(hitLeft.collider.tag == "wallCollider"){
 					rigidbody.velocity = new Vector3(10, rigidbody.velocity.y,  rigidbody.velocity.z);
 					moveDirLeft = false;
+					touchingWall = true;
 					if(Input.GetMouseButtonDown(0) && hasBounced == false){
 						bounceDir = 0;
 						isBouncing = true;
@@ -377,6 +379,7 @@ public class PlayerController : MonoBehaviour {
 				if(hitRight.collider.tag == "wallCollider"){
 					rigidbody.velocity = new Vector3(-10, rigidbody.velocity.y,  rigidbody.velocity.z);
 					moveDirRight = false;
+					touchingWall = true;
 					if(Input.GetMouseButtonDown(0) && hasBounced == false){
 						bounceDir = 1;
 						isBouncing = true;
@@ -474,8 +477,9 @@ public class PlayerController : MonoBehaviour {
 			}
 			
 			
-			// Steering replaces x velocity: an input of 1 gives 10 units/s.
-			if(moveDirLeft == true || moveDirRight == true){
+			// Steering replaces x velocity: an input of 1 gives 10 units/s. With no input, a wall's
+			// push keeps its x velocity.
+			if((moveDirLeft == true || moveDirRight == true) && (moveDir != 0 || !touchingWall)){
 				rigidbody.velocity = new Vector3(moveDir * 10, rigidbody.velocity.y,  rigidbody.velocity.z);
 			}
 			

@@ -66,6 +66,7 @@ public class ClimbTests : Game
 	public void PlayerFloatsThenBouncesAndSteers()
 	{
 		Open(Scenes.Cave, 100);
+		Player().powerHammer = null;
 		Assert.Equal(0.6f, Play.Player().transform.position.y, 3);
 		Host.RunFrames(40);
 		Assert.True(Play.Player().rigidbody.velocity.y > 0);
@@ -98,9 +99,12 @@ public class ClimbTests : Game
 	}
 
 	[Fact]
-	public void WallsStopThePlayerAndATapThereIsOneWallJump()
+	public void WallsPushThePlayerOffAndATapThereIsOneWallJump()
 	{
 		PlayerController player = Ready();
+		Place(player, -4.05f, 5);
+		Host.Frame();
+		Assert.Equal(10, player.rigidbody.velocity.x);
 		Place(player, -4.05f, 5);
 		Input.horizontalAxis = -1;
 		Host.RunFrames(5);
@@ -108,6 +112,7 @@ public class ClimbTests : Game
 		Play.Press(100, 100);
 		Assert.Equal(70, player.extraSpeed);
 		Assert.Equal(0, player.slashTimer);
+		Assert.Equal(10, player.rigidbody.velocity.x);
 		Play.Release();
 		Assert.True(player.rigidbody.velocity.y > 4);
 		int speed = player.extraSpeed;
