@@ -313,7 +313,7 @@ public class ControlScript : MonoBehaviour {
     		// the mounted rocket is destroyed.
     		Rigidbody deadRocket=(Rigidbody)Instantiate(mountedRocketDead,mountedRocket.transform.position,mountedRocket.transform.rotation);
     		deadRocket.AddTorque(Vector3.up*7.0F);
-    		deadRocket.AddForceAtPosition(-mountedRocket.transform.forward*Random.Range(1,2),mountedRocket.transform.position+mountedRocket.transform.up*Random.Range(2,6),ForceMode.Impulse);
+    		deadRocket.AddForceAtPosition(-mountedRocket.transform.forward*Random.Range(1.0F,2.0F),mountedRocket.transform.position+mountedRocket.transform.up*Random.Range(2,6),ForceMode.Impulse);
     		deadRocket.AddRelativeForce(new Vector3(Random.Range(70,132),350.0F,0));
     		Destroy(mountedRocket);
     		}
@@ -365,7 +365,7 @@ public class ControlScript : MonoBehaviour {
     	// speed is kept.
     	motor.movement.velocity=new Vector3(motor.movement.velocity.x,climbingSpeed,0);
     	
-    	}else{
+    	}else if(!hasRocket){
     	motor.movement.gravity=startGravity-slideAntigravity;
     	}
     	
@@ -1386,7 +1386,7 @@ public class ControlScript : MonoBehaviour {
 			
 		
 			
-			if(motor.movement.velocity.y<0 && hitLeftBool && animationDirection==1
+			if(motor.movement.velocity.y<0.2f && hitLeftBool && animationDirection==1
 			&& hitLeft.transform && hitLeft.transform.tag=="wallCollider" )
 			{
 				alreadyCollided=false;

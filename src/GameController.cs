@@ -44,7 +44,7 @@ public class GameController : MonoBehaviour {
         if (Camera.mainCamera.transform.position.y > lastSpawn)
         {
             lastSpawn += 10;
-			Instantiate(cave1BackgroundPrefab, new Vector3(0, lastSpawn, 0), new Quaternion (0,0,0,0));
+			Instantiate(cave1BackgroundPrefab, new Vector3(0, lastSpawn, 0), Quaternion.identity);
         }
 				
         // Floors are kept spawned 8 units above the camera.
@@ -64,7 +64,7 @@ public class GameController : MonoBehaviour {
 				rangeMax = floorsPrefabs.Length - floorMax;
 				floorMax = floorsPrefabs.Length;
 			}
-            Instantiate(floorsPrefabs[Random.Range( rangeMax, floorMax )], new Vector3(0, lastSpawnFloor, 0), new Quaternion(0,0,0,0));
+            Instantiate(floorsPrefabs[Random.Range( rangeMax, floorMax )], new Vector3(0, lastSpawnFloor, 0), Quaternion.identity);
 			
 			int countPickup = 1;
 			// Every 100 floor points allows one more pickup slot, e.g. 250 points lets the first 3
@@ -75,7 +75,7 @@ public class GameController : MonoBehaviour {
 				// Only pickups within the first dropMultiplier array positions may roll, so array
 				// order decides which unlock first.
 				if (countPickup <= dropMultiplier && (Random.Range(0,100) < pickUp.GetComponent<PickupExtreme>().dropChance)) {
-					Instantiate(pickUp, new Vector3(Random.Range(-4f,4f), lastSpawnFloor + 1 , 0), new Quaternion (0,0,0,0));
+					Instantiate(pickUp, new Vector3(Random.Range(-4f,4f), lastSpawnFloor + 1 , 0), Quaternion.identity);
 				}
 				countPickup++;
 			}

@@ -62,7 +62,7 @@ public class LevelSelectionExtreme : MonoBehaviour {
 		selectedCave = cavesList[currentEpisode];
 		// The x of the position is recomputed by ChangeEpisode, which sets the slide target to 1 -
 		// number; cave number 3 gives -2.
-		background.transform.position = new Vector3(-selectedCave.number + 1, background.transform.position.x, background.transform.position.z);
+		background.transform.position = new Vector3(-selectedCave.number + 1, background.transform.position.y, background.transform.position.z);
          ChangeEpisode(currentEpisode);
          // The Scoreloop mode of the cave is stored so other screens can read which extreme level
          // is current.

@@ -85,7 +85,7 @@ public class PickupExtreme : MonoBehaviour {
 
 				popupInstance.text = "+" + numberOfPoints;
 
-				popupInstance.rigidbody.AddForceAtPosition(-transform.forward * Random.Range(1,2), (transform.position + transform.up * Random.Range(2,6)), ForceMode.Impulse);
+				popupInstance.rigidbody.AddForceAtPosition(-transform.forward * Random.Range(1f,2f), (transform.position + transform.up * Random.Range(2,6)), ForceMode.Impulse);
 				popupInstance.rigidbody.AddRelativeForce(new Vector3(Random.Range(-40,102),150,0));
 				ControlBasics.PlaySound(pickupSound);
 				

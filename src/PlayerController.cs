@@ -115,7 +115,7 @@ public class PlayerController : MonoBehaviour {
 		Rigidbody theDeadThing = (Rigidbody) Instantiate(deadModelPrefab, transform.position, transform.rotation);
 		theDeadThing.transform.Rotate(new Vector3(0,180,180));
 		theDeadThing.AddTorque(Vector3.up * 7);
-		theDeadThing.AddForceAtPosition(-transform.forward * Random.Range(1,2), transform.position + transform.up * Random.Range(2,6), ForceMode.Impulse);
+		theDeadThing.AddForceAtPosition(-transform.forward * Random.Range(1f,2f), transform.position + transform.up * Random.Range(2,6), ForceMode.Impulse);
 		theDeadThing.AddRelativeForce(new Vector3(Random.Range(-40,102), -150, 0));
 		
 		theDeadThing.angularVelocity = new Vector3(0,0,270);
@@ -239,7 +239,7 @@ public class PlayerController : MonoBehaviour {
 				if(mountedRocket != null){
 					Rigidbody theDeadThing = (Rigidbody) Instantiate(mountedRocketDead, mountedRocket.transform.position, mountedRocket.transform.rotation);
 					theDeadThing.AddTorque(Vector3.up * 7);
-					theDeadThing.AddForceAtPosition(-mountedRocket.transform.forward * Random.Range(1,2), mountedRocket.transform.position + mountedRocket.transform.up * Random.Range(2,6), ForceMode.Impulse);
+					theDeadThing.AddForceAtPosition(-mountedRocket.transform.forward * Random.Range(1f,2f), mountedRocket.transform.position + mountedRocket.transform.up * Random.Range(2,6), ForceMode.Impulse);
 					theDeadThing.AddRelativeForce(new Vector3(Random.Range(70,132), 350, 0));
 					Destroy (mountedRocket);
 					mountedRocket = null;

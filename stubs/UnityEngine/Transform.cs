@@ -62,14 +62,11 @@ namespace UnityEngine
 			return b == 0 ? 0 : a / b;
 		}
 
-		/// <summary>A quaternion of four zeros, as GameController passes, counts as no rotation.</summary>
 		public Quaternion rotation
 		{
 			get { return parentTransform == null ? localRot : parentTransform.rotation * localRot; }
 			set
 			{
-				if (value.x == 0 && value.y == 0 && value.z == 0 && value.w == 0)
-					value = Quaternion.identity;
 				localRot = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value;
 			}
 		}
