@@ -478,7 +478,7 @@ public class PlayerController : MonoBehaviour {
 			
 			
 			// Steering replaces x velocity: an input of 1 gives 10 units/s. With no input, a wall's
-			// push keeps its x velocity.
+			// push is kept.
 			if((moveDirLeft == true || moveDirRight == true) && (moveDir != 0 || !touchingWall)){
 				rigidbody.velocity = new Vector3(moveDir * 10, rigidbody.velocity.y,  rigidbody.velocity.z);
 			}
