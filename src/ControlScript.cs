@@ -222,7 +222,7 @@ public class ControlScript : MonoBehaviour {
     	
     	// walkAwayCounter only advances during the ending before isMiddleFinished. It drives both
     	// the movement below and the animations in Update.
-    	if(gameControl.gameState==2 && !gameControl.isMiddleFinished)walkAwayCounter++;
+    	if(gameControl.gameState==ControlBasics.GAME_WON && !gameControl.isMiddleFinished)walkAwayCounter++;
     	
     	if(isCarrying&& !iceObstacleHeld.active)
     	{
@@ -338,7 +338,7 @@ public class ControlScript : MonoBehaviour {
 
 	    	if(Input.GetMouseButton(0) )
 			{    
-			if(ControlBasics.controlsType==0){
+			if(ControlBasics.controlsType==ControlBasics.ACCEL){
 				
 			    	if (Input.mousePosition.x > Screen.width / 2)
 			    	{
@@ -515,7 +515,7 @@ public class ControlScript : MonoBehaviour {
 	    			motor.jumping.baseHeight=jumpHeightBase;
 	    		}
 	    	
-	    	if(gameControl.gameState==1 || gameControl.gameState==2)
+	    	if(gameControl.gameState==ControlBasics.GAME_LOST || gameControl.gameState==ControlBasics.GAME_WON)
 	    	{
 	    	controlHero=false;
 	    	}
@@ -554,7 +554,7 @@ public class ControlScript : MonoBehaviour {
 	    	
 	    	angleX*=ControlBasics.orientationSwitch;
 	    	
-		    if(ControlBasics.controlsType==0)
+		    if(ControlBasics.controlsType==ControlBasics.ACCEL)
 		    {
 			directionVector=new Vector3(angleX,0, 0);
 		     }else{
@@ -611,7 +611,7 @@ public class ControlScript : MonoBehaviour {
 			    	}
 		        motor.inputJump=false;
 		        
-		        if(ControlBasics.controlsType==0)
+		        if(ControlBasics.controlsType==ControlBasics.ACCEL)
 		        {
 		        if (Input.GetMouseButton(0) && motor.grounded)
 		        		{
@@ -653,7 +653,7 @@ public class ControlScript : MonoBehaviour {
 		        
         		if (Input.GetMouseButton(0) && motor.grounded && !isGrabbing)
         		{
-        		if(ControlBasics.controlsType==0)
+        		if(ControlBasics.controlsType==ControlBasics.ACCEL)
 			{
 				if (Input.mousePosition.x > Screen.width / 2)
 			    		{
@@ -696,7 +696,7 @@ public class ControlScript : MonoBehaviour {
 		        
 	        	if (Input.GetMouseButton(0) && motor.grounded && isCarrying)
 	        		{
-      		if(ControlBasics.controlsType==0)
+      		if(ControlBasics.controlsType==ControlBasics.ACCEL)
 		{
 			
 
@@ -724,7 +724,7 @@ public class ControlScript : MonoBehaviour {
          	if (Input.GetMouseButton(0) && !motor.grounded )
 
         		{
-        		if(ControlBasics.controlsType==0)
+        		if(ControlBasics.controlsType==ControlBasics.ACCEL)
 		{
 					if (Input.mousePosition.x > Screen.width / 2)
 			    		{
@@ -789,9 +789,9 @@ public class ControlScript : MonoBehaviour {
        }
        
     
-		// End-of-level sequence in state 2. The timing here is driven by walkAwayCounter, which
+		// End-of-level sequence once the level is won. The timing here is driven by walkAwayCounter, which
 		// FixedUpdate advances.
-		if(gameControl.gameState==2)
+		if(gameControl.gameState==ControlBasics.GAME_WON)
 		{
 			  
 			if(gameControl.isMiddleFinished)

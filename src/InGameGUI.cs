@@ -55,7 +55,7 @@ public class InGameGUI : MonoBehaviour {
 		speedBar.transform.localScale = new Vector3((float)GameController.extraSpeedPercent/(float)100,1,1);
 		speedBar.transform.localPosition = new Vector3( 0.357f*(float)GameController.extraSpeedPercent/(float)100 - 0.357f,0f,0f);
 		
-		if(gameControl.isPaused && gameControl.gameState == 0) {
+		if(gameControl.isPaused && gameControl.gameState == ControlBasics.GAME_RUNNING) {
 			pauseBg.enabled = true;
 			replyButton.enabled = true;
 			exitButton.enabled = true;
@@ -63,7 +63,7 @@ public class InGameGUI : MonoBehaviour {
 		}
 		
 		// on gameover
-           if (gameControl.gameState == 1){
+           if (gameControl.gameState == ControlBasics.GAME_LOST){
 				gameOverBackground.enabled = true;
 				replyButton.enabled = true;
 				enemiesPoints.enabled = true;
@@ -80,7 +80,7 @@ public class InGameGUI : MonoBehaviour {
 				tjCoin.enabled = true;
 				earnedTjCoins.enabled = true;
 				
-				// awardCoinsSended stops repeat awards while gameState stays 1 over many frames;
+				// awardCoinsSended stops repeat awards while the game stays lost over many frames;
 				// the threshold is strictly greater than minPointsEarnedGlobal.
 				if(!awardCoinsSended && (GameController.pointEarned + GameController.pointEarnedFloors) > GameController.minPointsEarnedGlobal) {
 				 	awardCoinsSended = true;

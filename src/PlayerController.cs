@@ -110,7 +110,7 @@ public class PlayerController : MonoBehaviour {
 	/// </summary>
 	void Die(){
 		Destroy(gameObject);
-		controlBasics.gameState = 1;
+		controlBasics.gameState = ControlBasics.GAME_LOST;
 		
 		Rigidbody theDeadThing = (Rigidbody) Instantiate(deadModelPrefab, transform.position, transform.rotation);
 		theDeadThing.transform.Rotate(new Vector3(0,180,180));
