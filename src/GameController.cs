@@ -54,7 +54,7 @@ public class GameController : MonoBehaviour {
 			// The window of floor prefabs slides up one index every 50 units of height, e.g.
 			// height 250 picks from indexes 5 to 14, and it stops at the last 10 prefabs. Fewer
 			// than 10 prefabs makes the lower bound negative.
-			int rangeMin = (int)(lastSpawnFloor/50);
+			int rangeMin = lastSpawnFloor/50;
 			int rangeMax = 0;
 			int floorMax = 10;
 			if(rangeMin <= floorsPrefabs.Length - floorMax) {
@@ -69,7 +69,7 @@ public class GameController : MonoBehaviour {
 			int countPickup = 1;
 			// Every 100 floor points allows one more pickup slot, e.g. 250 points lets the first 3
 			// prefabs roll their drop chance.
-			int dropMultiplier = 1 + (int)(pointEarnedFloors/100);
+			int dropMultiplier = 1 + pointEarnedFloors/100;
 			foreach(GameObject pickUp in pickupPrefabs) 
 			{
 				// Only pickups within the first dropMultiplier array positions may roll, so array

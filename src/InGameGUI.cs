@@ -52,8 +52,8 @@ public class InGameGUI : MonoBehaviour {
 		
 		// Maps extraSpeedPercent 0 to 100 onto bar width 0 to 1 and shifts it left by 0.357 at
 		// zero, e.g. 50% gives scale 0.5 at x -0.1785.
-		speedBar.transform.localScale = new Vector3((float)GameController.extraSpeedPercent/(float)100,1,1);
-		speedBar.transform.localPosition = new Vector3( 0.357f*(float)GameController.extraSpeedPercent/(float)100 - 0.357f,0f,0f);
+		speedBar.transform.localScale = new Vector3(GameController.extraSpeedPercent/100f,1,1);
+		speedBar.transform.localPosition = new Vector3( 0.357f*GameController.extraSpeedPercent/100 - 0.357f,0f,0f);
 		
 		if(gameControl.isPaused && gameControl.gameState == ControlBasics.GAME_RUNNING) {
 			pauseBg.enabled = true;
@@ -89,7 +89,7 @@ public class InGameGUI : MonoBehaviour {
 					// so the award is not retried.
 					if(tapJoy != null) {
 						// Integer division, e.g. 2350 points with multiplier 100 gives 23 coins.
-						int earnedTjPoints = (int)(GameController.pointEarned + GameController.pointEarnedFloors)/GameController.pointsEarnedMultiGlobal;
+						int earnedTjPoints = (GameController.pointEarned + GameController.pointEarnedFloors)/GameController.pointsEarnedMultiGlobal;
 						
 						earnedTjCoins.text = "earned:" + earnedTjPoints;
 						tapJoy.awardTapPoints(earnedTjPoints);

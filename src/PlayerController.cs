@@ -303,10 +303,8 @@ public class PlayerController : MonoBehaviour {
 			}
 			
 
-			Vector3 fwd = transform.TransformDirection(Vector3.down);
-			Vector3 fwd2 = transform.TransformDirection(Vector3.down);
-			Vector3 fwd3 = transform.TransformDirection(Vector3.down);
-			Vector3 fwd4 = transform.TransformDirection(Vector3.up);
+			Vector3 down = transform.TransformDirection(Vector3.down);
+			Vector3 up = transform.TransformDirection(Vector3.up);
 			
 			RaycastHit hit;
 			RaycastHit hit2;
@@ -316,12 +314,12 @@ public class PlayerController : MonoBehaviour {
 			
 			// Three downward rays, 0.5 long, at the centre and at ±0.1 x, so landing on an edge
 			// still counts.
-			bool jumpDetect = Physics.Raycast(transform.position, fwd, out hit, 0.5f);
-			bool jumpDetect2 = Physics.Raycast(transform.position + new Vector3(0.1f, 0 ,0), fwd2, out hit2, 0.5f);
-			bool jumpDetect3 = Physics.Raycast(transform.position - new Vector3(0.1f, 0 ,0), fwd3, out hit3, 0.5f);
+			bool jumpDetect = Physics.Raycast(transform.position, down, out hit, 0.5f);
+			bool jumpDetect2 = Physics.Raycast(transform.position + new Vector3(0.1f, 0 ,0), down, out hit2, 0.5f);
+			bool jumpDetect3 = Physics.Raycast(transform.position - new Vector3(0.1f, 0 ,0), down, out hit3, 0.5f);
 			// The longer ray places the shadow pointer. Hits on anything but a platform move it
 			// 100 units down, out of sight.
-			bool shadowDetect = Physics.Raycast(transform.position - new Vector3(0.1f, 0 ,0), fwd3, out shadowHit, 5.5f);
+			bool shadowDetect = Physics.Raycast(transform.position - new Vector3(0.1f, 0 ,0), down, out shadowHit, 5.5f);
 			if(shadowDetect){
 				if(shadowHit.collider.tag == "destroBlock" || shadowHit.collider.tag == "staticPlatform"){
 					shadowPointer.transform.position = shadowHit.point;
@@ -332,7 +330,7 @@ public class PlayerController : MonoBehaviour {
 
 			}
 			
-			bool bonkDetect = Physics.Raycast(transform.position, fwd4, out bonkHit, 0.5f);
+			bool bonkDetect = Physics.Raycast(transform.position, up, out bonkHit, 0.5f);
 
 			
 			Vector3 fwdLeft = transform.TransformDirection(Vector3.left);

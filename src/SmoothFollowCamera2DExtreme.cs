@@ -39,11 +39,7 @@ public class SmoothFollowCamera2DExtreme : MonoBehaviour {
 			
 			
 			
-			Vector3 targetPos = new Vector3(0,0,0);
-			
-			
-			
-			targetPos = target.position + new Vector3(0,2,0);
+			Vector3 targetPos = target.position + new Vector3(0,2,0);
 				
 			float newPosition2 = Mathf.SmoothDamp(thisTransform.position.y, targetPos.y, ref velocity.y, smoothTime);
 			thisTransform.position = new Vector3(transform.position.x, newPosition2, newPosition);
