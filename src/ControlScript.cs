@@ -1121,84 +1121,84 @@ public class ControlScript : MonoBehaviour {
 		
 		RaycastHit hitLeft;
 		RaycastHit hitRight;
-		bool hitLeftBool=Physics.Raycast(transform.position , forward, out hitRight, 1.1f);
-		bool hitRightBool=Physics.Raycast(transform.position , backward, out hitLeft, 1.1f);
-		if(animationDirection==0 && hitLeftBool)
+		bool hitRightBool=Physics.Raycast(transform.position , forward, out hitRight, 1.1f);
+		bool hitLeftBool=Physics.Raycast(transform.position , backward, out hitLeft, 1.1f);
+		if(animationDirection==0 && hitRightBool)
 		{
 	            	//check if hit AI object, and eliminate accordingly
 	            	if(hitRight.collider.tag == "enemy")
         		        {                                 		        
-				EnemyAI1 playerMove = hitRight.collider.GetComponent(typeof(EnemyAI1)) as EnemyAI1;
-	                  	playerMove.Die();
+				EnemyAI1 enemy = hitRight.collider.GetComponent(typeof(EnemyAI1)) as EnemyAI1;
+	                  	enemy.Die();
 				}
 				if(hitRight.collider.tag == "enemy2")
 	        		        {                                 		        
-				EnemyAI2 playerMove = hitRight.collider.GetComponent(typeof(EnemyAI2)) as EnemyAI2;
-	                  	playerMove.Die();
+				EnemyAI2 enemy = hitRight.collider.GetComponent(typeof(EnemyAI2)) as EnemyAI2;
+	                  	enemy.Die();
 				}
 				if(hitRight.collider.tag == "enemy3")
 	        		        {                                 		        
-				EnemyAI3 playerMove = hitRight.collider.GetComponent(typeof(EnemyAI3)) as EnemyAI3;
-	                  	playerMove.Die();
+				EnemyAI3 enemy = hitRight.collider.GetComponent(typeof(EnemyAI3)) as EnemyAI3;
+	                  	enemy.Die();
 				}
 				
 				if(hitRight.collider.tag == "enemy4")
 	        		        {                                 		        
-				EnemyAI4 playerMove = hitRight.collider.GetComponent(typeof(EnemyAI4)) as EnemyAI4;
-	                  	playerMove.Die();
+				EnemyAI4 enemy = hitRight.collider.GetComponent(typeof(EnemyAI4)) as EnemyAI4;
+	                  	enemy.Die();
 				}
 				
 				if(hitRight.collider.tag == "destroObstacle")
 	        		        {                                 		        
-				DestroObstacle playerMove = hitRight.collider.GetComponent(typeof(DestroObstacle)) as DestroObstacle;
-	                  	playerMove.Eliminate();
+				DestroObstacle obstacle = hitRight.collider.GetComponent(typeof(DestroObstacle)) as DestroObstacle;
+	                  	obstacle.Eliminate();
 	                  	isCarrying=true;
 				}
 				
 				//chest tests
 				if(hitRight.collider.tag == "chestObject")
 	        		        {                                 		        
-				ChestObject chestMove = hitRight.collider.GetComponent(typeof(ChestObject)) as ChestObject;
-	                  	chestMove.Die();
+				ChestObject chest = hitRight.collider.GetComponent(typeof(ChestObject)) as ChestObject;
+	                  	chest.Die();
 				}
 		}
 		
 		
-			if(animationDirection==1 && hitRightBool)
+			if(animationDirection==1 && hitLeftBool)
 		{
 	            	//check if hit AI object, and eliminate accordingly
 	            	if(hitLeft.collider.tag == "enemy")
         		        {                                 		        
-				EnemyAI1 playerMove = hitLeft.collider.GetComponent(typeof(EnemyAI1)) as EnemyAI1;
-	                  	playerMove.Die();
+				EnemyAI1 enemy = hitLeft.collider.GetComponent(typeof(EnemyAI1)) as EnemyAI1;
+	                  	enemy.Die();
 				}
 				if(hitLeft.collider.tag == "enemy2")
 	        		        {                                 		        
-				EnemyAI2 playerMove = hitLeft.collider.GetComponent(typeof(EnemyAI2)) as EnemyAI2;
-	                  	playerMove.Die();
+				EnemyAI2 enemy = hitLeft.collider.GetComponent(typeof(EnemyAI2)) as EnemyAI2;
+	                  	enemy.Die();
 				}
 				if(hitLeft.collider.tag == "enemy3")
 	        		        {                                 		        
-				EnemyAI3 playerMove = hitLeft.collider.GetComponent(typeof(EnemyAI3)) as EnemyAI3;
-	                  	playerMove.Die();
+				EnemyAI3 enemy = hitLeft.collider.GetComponent(typeof(EnemyAI3)) as EnemyAI3;
+	                  	enemy.Die();
 				}
 				
 				if(hitLeft.collider.tag == "enemy4")
 	        		        {                                 		        
-				EnemyAI4 playerMove = hitLeft.collider.GetComponent(typeof(EnemyAI4)) as EnemyAI4;
-	                  	playerMove.Die();
+				EnemyAI4 enemy = hitLeft.collider.GetComponent(typeof(EnemyAI4)) as EnemyAI4;
+	                  	enemy.Die();
 				}
 				if(hitLeft.collider.tag == "destroObstacle")
 	        		        {                                 		        
-				DestroObstacle playerMove = hitLeft.collider.GetComponent(typeof(DestroObstacle)) as DestroObstacle;
-	                  	playerMove.Eliminate();
+				DestroObstacle obstacle = hitLeft.collider.GetComponent(typeof(DestroObstacle)) as DestroObstacle;
+	                  	obstacle.Eliminate();
 	                  	isCarrying=true;
 				}
 				//chest test
 				if(hitLeft.collider.tag == "chestObject")
 	        		        {                                 		        
-				ChestObject chestMove = hitLeft.collider.GetComponent(typeof(ChestObject)) as ChestObject;
-	                  	chestMove.Die();
+				ChestObject chest = hitLeft.collider.GetComponent(typeof(ChestObject)) as ChestObject;
+	                  	chest.Die();
 				}
 		}
 		

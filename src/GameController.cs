@@ -55,16 +55,16 @@ public class GameController : MonoBehaviour {
 			// height 250 picks from indexes 5 to 14, and it stops at the last 10 prefabs. Fewer
 			// than 10 prefabs makes the lower bound negative.
 			int rangeMin = lastSpawnFloor/50;
-			int rangeMax = 0;
+			int floorMin = 0;
 			int floorMax = 10;
 			if(rangeMin <= floorsPrefabs.Length - floorMax) {
-				rangeMax = rangeMin;
+				floorMin = rangeMin;
 				floorMax = rangeMin + floorMax;
 			} else {
-				rangeMax = floorsPrefabs.Length - floorMax;
+				floorMin = floorsPrefabs.Length - floorMax;
 				floorMax = floorsPrefabs.Length;
 			}
-            Instantiate(floorsPrefabs[Random.Range( rangeMax, floorMax )], new Vector3(0, lastSpawnFloor, 0), Quaternion.identity);
+            Instantiate(floorsPrefabs[Random.Range( floorMin, floorMax )], new Vector3(0, lastSpawnFloor, 0), Quaternion.identity);
 			
 			int countPickup = 1;
 			// Every 100 floor points allows one more pickup slot, e.g. 250 points lets the first 3

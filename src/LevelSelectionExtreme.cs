@@ -216,9 +216,9 @@ public class LevelSelectionExtreme : MonoBehaviour {
 	/// Selects the cave, persists its index and Scoreloop mode, and starts the slide with the menu
 	/// hidden.
 	/// </summary>
-	private void ChangeEpisode(int lastEpisode){
-		selectedCave = cavesList[lastEpisode];
-		PlayerPrefs.SetInt("current extreme id ", lastEpisode);
+	private void ChangeEpisode(int episode){
+		selectedCave = cavesList[episode];
+		PlayerPrefs.SetInt("current extreme id ", episode);
 		
 		backgroundNewOffsetX = -selectedCave.number + 1;
 		

@@ -340,8 +340,8 @@ public class PlayerController : MonoBehaviour {
 			RaycastHit hitLeft;
 			RaycastHit hitRight;
 			
-			bool walLeftDetect = Physics.Raycast(transform.position, fwdLeft, out hitLeft, 0.5f);
-			bool walRightDetect = Physics.Raycast(transform.position, fwdRight, out hitRight, 0.5f);
+			bool wallLeftDetect = Physics.Raycast(transform.position, fwdLeft, out hitLeft, 0.5f);
+			bool wallRightDetect = Physics.Raycast(transform.position, fwdRight, out hitRight, 0.5f);
 			
 
 			
@@ -356,7 +356,7 @@ public class PlayerController : MonoBehaviour {
 			
 			// Touching a wall sets the x velocity to 10 away from it. A tap while touching is a
 			// wall jump, allowed once until the next platform landing.
-			if(walLeftDetect){
+			if(wallLeftDetect){
 				if(hitLeft.collider.tag == "wallCollider"){
 					rigidbody.velocity = new Vector3(10, rigidbody.velocity.y,  rigidbody.velocity.z);
 					moveDirLeft = false;
@@ -373,7 +373,7 @@ public class PlayerController : MonoBehaviour {
 				}
 			}
 			
-			if(walRightDetect){
+			if(wallRightDetect){
 				if(hitRight.collider.tag == "wallCollider"){
 					rigidbody.velocity = new Vector3(-10, rigidbody.velocity.y,  rigidbody.velocity.z);
 					moveDirRight = false;

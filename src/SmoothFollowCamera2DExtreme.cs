@@ -26,23 +26,23 @@ public class SmoothFollowCamera2DExtreme : MonoBehaviour {
 				
 				lastY = target.position.y;
 				
-			float newPosition = 0;
+			float newZ = 0;
 			
 			// Above 10 units/s vertical speed the camera pulls back: at 20 the z goal is -20 - 10
 			// = -30; otherwise it is -16. velocity.x holds the z damping state.
 			if(Mathf.Abs(target.gameObject.rigidbody.velocity.y) > 10){
-				newPosition = Mathf.SmoothDamp(thisTransform.position.z, -20f - target.gameObject.rigidbody.velocity.y/2, ref velocity.x, 1f);
+				newZ = Mathf.SmoothDamp(thisTransform.position.z, -20f - target.gameObject.rigidbody.velocity.y/2, ref velocity.x, 1f);
 			}
 			else{
-				 newPosition = Mathf.SmoothDamp(thisTransform.position.z, -16f , ref velocity.x, 1f);
+				 newZ = Mathf.SmoothDamp(thisTransform.position.z, -16f , ref velocity.x, 1f);
 			}
 			
 			
 			
 			Vector3 targetPos = target.position + new Vector3(0,2,0);
 				
-			float newPosition2 = Mathf.SmoothDamp(thisTransform.position.y, targetPos.y, ref velocity.y, smoothTime);
-			thisTransform.position = new Vector3(transform.position.x, newPosition2, newPosition);
+			float newY = Mathf.SmoothDamp(thisTransform.position.y, targetPos.y, ref velocity.y, smoothTime);
+			thisTransform.position = new Vector3(transform.position.x, newY, newZ);
 			
 			}
 			

@@ -18,8 +18,8 @@ public class WaterFollow : MonoBehaviour {
 		if(target != null){
 			// Eases to 8 below the floored target height: a target at 12.3 gives floor(11.8) - 8 =
 			// 3.
-			float newPosition2 = Mathf.SmoothDamp(thisTransform.position.y, Mathf.Floor(target.position.y-0.5f)-8, ref velocity.y, smoothTime);
-			thisTransform.position = new Vector3(transform.position.x, newPosition2, transform.position.z);
+			float newY = Mathf.SmoothDamp(thisTransform.position.y, Mathf.Floor(target.position.y-0.5f)-8, ref velocity.y, smoothTime);
+			thisTransform.position = new Vector3(transform.position.x, newY, transform.position.z);
 		}
 		
 	}
