@@ -789,8 +789,8 @@ public class ControlScript : MonoBehaviour {
        }
        
     
-		// End-of-level sequence once the level is won. The timing here is driven by walkAwayCounter, which
-		// FixedUpdate advances.
+		// End-of-level sequence once the level is won. The timing here is driven by
+		// walkAwayCounter, which FixedUpdate advances.
 		if(gameControl.gameState==ControlBasics.GAME_WON)
 		{
 			  
